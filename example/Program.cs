@@ -6,7 +6,7 @@ using UnityEngine;
 /// Does Unity's part: builds the objects of the Game and CharSelect scenes, runs the player loop
 /// and takes one typed command a line.
 /// </summary>
-class Program
+public class Program
 {
 	const string Usage = "commands: set KEY VALUE | load LEVEL | run SECONDS | click NAME | send NAME MESSAGE";
 
@@ -119,14 +119,14 @@ class Program
 		return made;
 	}
 
-	static GameObject Prefab (string name)
+	public static GameObject Prefab (string name)
 	{
 		GameObject prefab = new GameObject (name);
 		prefab.SetActive (false);
 		return prefab;
 	}
 
-	static GameObject Platform (string name, float width)
+	public static GameObject Platform (string name, float width)
 	{
 		GameObject platform = Prefab (name);
 		platform.AddComponent<BoxCollider2D> ().size = new Vector2 (width, 1f);

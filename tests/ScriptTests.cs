@@ -21,26 +21,12 @@ public class ScriptTests
 		return Engine.scene.FindAll (g => g.name.StartsWith (name) && g.name.EndsWith ("(Clone)"));
 	}
 
-	static GameObject Prefab (string name)
-	{
-		GameObject prefab = new GameObject (name);
-		prefab.SetActive (false);
-		return prefab;
-	}
-
-	static GameObject Platform (string name, float width)
-	{
-		GameObject platform = Prefab (name);
-		platform.AddComponent<BoxCollider2D> ().size = new Vector2 (width, 1f);
-		return platform;
-	}
-
 	static Transform Platforms ()
 	{
 		GameObject camera = new GameObject ("Main Camera");
 		PlatformSpam spam = new GameObject ("Platforms").AddComponent<PlatformSpam> ();
 		spam.camera = camera.transform;
-		spam.platforms = new GameObject[] { Platform ("Platform", 4f), Platform ("LongPlatform", 8f), Platform ("SpikedPlatform", 4f) };
+		spam.platforms = new GameObject[] { Program.Platform ("Platform", 4f), Program.Platform ("LongPlatform", 8f), Program.Platform ("SpikedPlatform", 4f) };
 		Engine.Step (0.02f);
 		return camera.transform;
 	}
@@ -57,7 +43,7 @@ public class ScriptTests
 	{
 		CharSelectController character = new GameObject ("Char" + number).AddComponent<CharSelectController> ();
 		character.charNumber = number;
-		character.powerDisplay = Prefab ("Power" + number);
+		character.powerDisplay = Program.Prefab ("Power" + number);
 		character.charPowerDisplay = character.powerDisplay.AddComponent<TextMesh> ();
 		character.silhoutte = new GameObject ("Silhouette" + number);
 		character.silhoutte.transform.parent = character.transform;
@@ -106,7 +92,7 @@ public class ScriptTests
 	[Fact]
 	public void CloudsSpammerSpawnsScaledCloudsAtItsX ()
 	{
-		Spammer (Prefab ("Cloud0"), Prefab ("Cloud1"), Prefab ("Cloud2"));
+		Spammer (Program.Prefab ("Cloud0"), Program.Prefab ("Cloud1"), Program.Prefab ("Cloud2"));
 		Run (7f);
 		Assert.NotEmpty (Copies ("Cloud"));
 		foreach (GameObject cloud in Copies ("Cloud"))
@@ -121,10 +107,10 @@ public class ScriptTests
 	[Fact]
 	public void CloudsSpammerKeepsLoopingWhileItHasOneCloud ()
 	{
-		CloudsSpammer spammer = Spammer (Prefab ("Cloud0"));
+		CloudsSpammer spammer = Spammer (Program.Prefab ("Cloud0"));
 		Run (7f);
 		Assert.Empty (Copies ("Cloud"));
-		spammer.listOfClouds = new GameObject[] { spammer.listOfClouds[0], Prefab ("Cloud1") };
+		spammer.listOfClouds = new GameObject[] { spammer.listOfClouds[0], Program.Prefab ("Cloud1") };
 		Run (4f);
 		Assert.NotEmpty (Copies ("Cloud1"));
 	}
@@ -159,7 +145,7 @@ public class ScriptTests
 		PlayerPrefs.SetInt ("SelectedChar", 2);
 		GameObject player = new GameObject ("Player");
 		player.transform.position = new Vector3 (3f, 4f, 5f);
-		player.AddComponent<LoadCharFaceController> ().charFaces = new GameObject[] { Prefab ("Face0"), Prefab ("Face1"), Prefab ("Face2") };
+		player.AddComponent<LoadCharFaceController> ().charFaces = new GameObject[] { Program.Prefab ("Face0"), Program.Prefab ("Face1"), Program.Prefab ("Face2") };
 		Engine.Step (0.02f);
 		Transform face = Copies ("Face")[0].transform;
 		Assert.Equal ("Face2(Clone)", face.gameObject.name);
