@@ -24,9 +24,9 @@ public class CharUnlockForPower : MonoBehaviour {
 
 	void OnMouseDown()
 	{
-		// Passes when power plus 1000 exceeds the cost, e.g. 1500 against 2000; each unlock then
-		// raises the cost by 2000.
-		if(selectedCharPower + 1000 > requeredPower)
+		// Passes when the selected character's power covers the cost; each unlock then raises the
+		// cost by 2000.
+		if(selectedCharPower >= requeredPower)
 		{
 			//take away the requered amount of power from the char you have selected
 			PlayerPrefs.SetInt("Char"+PlayerPrefs.GetInt("SelectedChar".ToString()),selectedCharPower - requeredPower);

@@ -163,6 +163,10 @@ public class ScriptTests
 		Assert.NotNull (setUp.bannerView);
 		Application.LoadLevel ("MainMenu");
 		Assert.Contains (ad, Engine.scene);
+		GameObject reloaded = new GameObject ("AdMob");
+		reloaded.AddComponent<AdMobBunnerSetUp> ();
+		Engine.Step (0.02f);
+		Assert.DoesNotContain (reloaded, Engine.scene);
 		ad.SendMessage ("DestroyBanner");
 		Assert.DoesNotContain (ad, Engine.scene);
 	}
@@ -197,25 +201,25 @@ public class ScriptTests
 	public void UnlockingTakesThePowerFromTheSelectedCharacter ()
 	{
 		PlayerPrefs.SetInt ("SelectedChar", 0);
-		PlayerPrefs.SetInt ("Char0", 1500);
+		PlayerPrefs.SetInt ("Char0", 2500);
 		PlayerPrefs.SetInt ("ToUnlockPower", 2000);
 		GameObject silhouette = Character (1).silhoutte;
 		Assert.Equal ("2000", ((TextMesh)silhouette.GetComponent (typeof(TextMesh))).text);
 		silhouette.SendMessage ("OnMouseDown");
-		Assert.Equal (-500, PlayerPrefs.GetInt ("Char0"));
+		Assert.Equal (500, PlayerPrefs.GetInt ("Char0"));
 		Assert.Equal (1000, PlayerPrefs.GetInt ("Char1"));
 		Assert.Equal (4000, PlayerPrefs.GetInt ("ToUnlockPower"));
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void UnlockingNeedsPowerPlus1000AboveTheCost ()
+	public void UnlockingNeedsTheWholeCost ()
 	{
 		PlayerPrefs.SetInt ("SelectedChar", 0);
-		PlayerPrefs.SetInt ("Char0", 1000);
+		PlayerPrefs.SetInt ("Char0", 1500);
 		PlayerPrefs.SetInt ("ToUnlockPower", 2000);
 		Character (1).silhoutte.SendMessage ("OnMouseDown");
-		Assert.Equal (1000, PlayerPrefs.GetInt ("Char0"));
+		Assert.Equal (1500, PlayerPrefs.GetInt ("Char0"));
 		Assert.Equal (2000, PlayerPrefs.GetInt ("ToUnlockPower"));
 		Assert.Equal ("Test", Application.loadedLevelName);
 	}
