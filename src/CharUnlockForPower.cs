@@ -29,7 +29,7 @@ public class CharUnlockForPower : MonoBehaviour {
 		if(selectedCharPower >= requeredPower)
 		{
 			//take away the requered amount of power from the char you have selected
-			PlayerPrefs.SetInt("Char"+PlayerPrefs.GetInt("SelectedChar".ToString()),selectedCharPower - requeredPower);
+			PlayerPrefs.SetInt("Char"+PlayerPrefs.GetInt("SelectedChar"),selectedCharPower - requeredPower);
 			//give the unlocked character 1000 power
 			PlayerPrefs.SetInt("Char"+characterDetails.charNumber.ToString(),1000);
 			//inscrease the power required for the next snake
