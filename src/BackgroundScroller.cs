@@ -17,8 +17,8 @@ public class BackgroundScroller : MonoBehaviour
     {
         // Repeat keeps the offset within 0..1, so it stays small over long play: time 12.5 with
         // speed 0.1 gives 1.25, then 0.25.
-        float y = Mathf.Repeat(Time.time * scrollSpeed, 1f);
-        Vector2 offset = new Vector2(y, savedOffset.y);
+        float x = Mathf.Repeat(Time.time * scrollSpeed, 1f);
+        Vector2 offset = new Vector2(x, savedOffset.y);
         //обновляем параметры смещения фона для анимации текстуры
         renderer.sharedMaterial.SetTextureOffset("_MainTex", offset);
     }
