@@ -36,9 +36,9 @@ public class CloudsSpammer : MonoBehaviour
             GameObject cloud = listOfClouds[cloudType];
 
             //случайный размер объектов, чтобы облака не имели одинаковый размер
-            float sizeY = Random.Range(0.5f, 1.5f);
+            float size = Random.Range(0.5f, 1.5f);
             // Scale is set on the array entry before Instantiate, so the spawned copy inherits it.
-            cloud.transform.localScale = new Vector3(sizeY, sizeY, 1f);
+            cloud.transform.localScale = new Vector3(size, size, 1f);
 
             //создаём облако в игровой сцене
             Instantiate(cloud, new Vector3(transform.position.x, Random.Range(0f, 9f), -10f), Quaternion.identity);
