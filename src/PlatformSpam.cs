@@ -20,7 +20,7 @@ public class PlatformSpam : MonoBehaviour
     private int gameLvl;                        //номер игрового уровня
     private int platformType;                   //тип платформы из массива
     private int bonusPlat = 1;                  //переменная, хранящая значение для отключения шипов
-    private float platformLength;               //переменная для вычисления длинны новой платформы
+    private float platformHalfLength;           //переменная для вычисления половины длинны новой платформы
     /// <summary>
     /// Holds the right edge of the previous platform, which is where the next gap starts.
     /// </summary>
@@ -68,16 +68,16 @@ public class PlatformSpam : MonoBehaviour
         BoxCollider2D platformCollider = platforms[platformType].GetComponent(typeof(BoxCollider2D)) as BoxCollider2D;
         // Position is treated as the platform centre: last edge -3.5, gap 4 and half-width 2 give
         // centre 2.5 and a new edge at 4.5.
-        platformLength = platformCollider.size.x / 2;
+        platformHalfLength = platformCollider.size.x / 2;
 
         //вычисляем положение новой платформы
-        newPlatformPosition = lastplatforPosition + platformLength + jumpDistance;
+        newPlatformPosition = lastplatforPosition + platformHalfLength + jumpDistance;
 
         //создаём новую платформу
         Instantiate(platforms[platformType], new Vector3(newPlatformPosition, -7.1f, 9f), Quaternion.identity);
 
         //вычисляем положение последней платформы
-        lastplatforPosition = newPlatformPosition + platformLength;
+        lastplatforPosition = newPlatformPosition + platformHalfLength;
 
         //сохраняем значение игрового уровня, для следующей проверки
         gameLvl = currentLvl;
